@@ -1,0 +1,10 @@
+namespace BrilaDex.Interfaces
+{
+    /// <summary>
+    /// Platform hook that closes the app.
+    /// </summary>
+    public interface IUtilityServices
+    {
+        void CloseApplication();
+    }
+}
