@@ -13,9 +13,7 @@ namespace Plugin.DeviceInfo
 
     class DeviceInfoImplementation : IDeviceInfo
     {
-        readonly Lazy<string> id = new Lazy<string>(ReadOrMakeId);
-
-        public string Id => id.Value;
+        public string Id => ReadOrMakeId();
 
         public Platform Platform => Platform.Android;
 
