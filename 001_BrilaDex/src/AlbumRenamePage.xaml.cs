@@ -1,7 +1,5 @@
 using BrilaDex.Helper;
-using BrilaDex.LocalDB;
 using BrilaDex.Models;
-using BrilaDex.Repoistory;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
 using System;

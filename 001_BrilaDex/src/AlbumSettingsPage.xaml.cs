@@ -2,7 +2,6 @@ using BrilaDex.CustomControls;
 using BrilaDex.Helper;
 using BrilaDex.Interfaces;
 using BrilaDex.Models;
-using BrilaDex.Renderers;
 using BrilaDex.ServiceAccess;
 using Newtonsoft.Json;
 using Plugin.Connectivity;

@@ -37,7 +37,7 @@ namespace BrilaDex
             this.BindingContext = selectedItem;
         }
 
-        async void TapGestureRecognizer_DeleteMember(object sender, ItemTappedEventArgs e)
+        async void TapGestureRecognizer_DeleteMember(object sender, EventArgs e)
         {
             try
             {

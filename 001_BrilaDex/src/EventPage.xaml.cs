@@ -290,7 +290,7 @@ namespace BrilaDex
 
         private async void Settings_Clicked(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new SettingsPage());
+            await Navigation.PushAsync(new ProfilePage());
         }
 
         private async void lstView_ItemSelected(object sender, SelectedItemChangedEventArgs e)

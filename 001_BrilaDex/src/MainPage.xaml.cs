@@ -7,7 +7,6 @@ using BrilaDex.Models;
 using System.Net.Http;
 using Newtonsoft.Json;
 using BrilaDex.CustomControls;
-using Xamarin.Auth.XamarinForms;
 using Xamarin.Auth.Presenters;
 using BrilaDex.ViewModels;
 using BrilaDex.Interfaces;
@@ -20,7 +19,7 @@ namespace BrilaDex
     public partial class MainPage : ContentPage
     {
         private Account account;
-        private AccountStore store;
+        private AccountStore store = AccountStore.Create();
         private LoginViewModel loginViewModel;
         public MainPage()
         {
@@ -258,7 +257,7 @@ namespace BrilaDex
         async void getuserdetails(User user)
         {
             await Application.Current.MainPage.Navigation.PushPopupAsync(new LoadingPage());
-            LoginHelper.GetLoginDetails(user.Email, "Google", user.Name, user.Gender, user.Picture);
+            LoginHelper.GetLoginDetails(user.Email, "Facebook", user.Name, user.Gender, user.Picture);
             await PopupNavigation.PopAllAsync();
         }
         #endregion

@@ -202,7 +202,7 @@ namespace BrilaDex
                     {
                         using (var content = new MultipartFormDataContent())
                         {
-                            client.BaseAddress = new Uri("http://203.0.113.10:6546/");
+                            client.BaseAddress = new Uri(Helper.GlobalConstants.ServiceURL4);
                             string userId = Application.Current.Properties["User_ID"] as string;
                             foreach (string p in images)
                             {

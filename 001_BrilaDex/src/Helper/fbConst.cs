@@ -13,7 +13,7 @@ namespace BrilaDex.Helper
 
 
 
-        public static string AndroidClientId = "YOUR_FACEBOOK_APP_ID";
+        public static string AndroidClientId = "YOUR-FACEBOOK-APP-ID";
         public static string AndroidCliendSecret = "YOUR_FACEBOOK_APP_SECRET";
 
         public static string Scope = "email";
@@ -28,7 +28,7 @@ namespace BrilaDex.Helper
         /// The redirect scheme is "fb" followed by the app id, so it must change together with
         /// AndroidClientId.
         /// </summary>
-        public static string AndroidRedirectUrl = "fbYOUR_FACEBOOK_APP_ID://authorize";
+        public static string AndroidRedirectUrl = "fbYOUR-FACEBOOK-APP-ID://authorize";
         public static string AndroidDel = "https://graph.facebook.com/v2.7/me/permissions?method=delete";
 
     }

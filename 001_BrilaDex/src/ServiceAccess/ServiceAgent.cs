@@ -9,8 +9,8 @@ namespace BrilaDex.ServiceAccess
 {
     class ServiceAgent
     {
-        static string URL4 = "http://203.0.113.10:6546/";
-        static string URL6 = "http://[2001:db8::c0b]:6546/";
+        static string URL4 = Helper.GlobalConstants.ServiceURL4;
+        static string URL6 = Helper.GlobalConstants.ServiceURL6;
         public async static Task<string> ExecuteGetService(string tokenValue, string serviceUrl)
         {
             string baseUrl = string.Empty;

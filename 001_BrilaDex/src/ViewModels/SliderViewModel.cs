@@ -99,7 +99,7 @@ namespace BrilaDex.ViewModels
         private async void getuserdetails(User user)
         {
             await Application.Current.MainPage.Navigation.PushPopupAsync(new LoadingPage());
-            LoginHelper.GetLoginDetails(user.Email, "Google", user.Name, user.Gender, user.Picture);
+            LoginHelper.GetLoginDetails(user.Email, "Facebook", user.Name, user.Gender, user.Picture);
             await PopupNavigation.PopAllAsync();
 
         }
