@@ -28,6 +28,8 @@ namespace BrilaDex.Tests
 
         static TestPhone()
         {
+            // The app, the service and the tests share this process's thread pool.
+            ThreadPool.SetMinThreads(32, 32);
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
