@@ -33,10 +33,16 @@ namespace BrilaDex
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            // Loads when first shown, and again when another page changed this event.
-            if (_isFirstLoad || (GlobalConstants.CanExecuteGetEventDetails && GlobalConstants.SelectedGlobalAlbumID == selectedAlbum.AlbumID))
+            // Loads when first shown, and again when another page changed this event. A first
+            // showing leaves the flag set: after an upload a new details page is shown for a moment
+            // before the pages under it are popped back to the one that must reload.
+            if (_isFirstLoad)
             {
                 _isFirstLoad = false;
+                GetEventDetails();
+            }
+            else if (GlobalConstants.CanExecuteGetEventDetails && GlobalConstants.SelectedGlobalAlbumID == selectedAlbum.AlbumID)
+            {
                 GlobalConstants.CanExecuteGetEventDetails = false;
                 GetEventDetails();
             }

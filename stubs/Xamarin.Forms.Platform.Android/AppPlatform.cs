@@ -235,6 +235,8 @@ namespace Xamarin.Forms.Platform.Android
                 navigationPage.Pushed += OnPushed;
                 navigationPage.Popped += OnPopped;
                 navigationPage.PoppedToRoot += OnPoppedToRoot;
+                ((INavigationPageController)navigationPage).PushRequested += OnTransition;
+                ((INavigationPageController)navigationPage).PopRequested += OnTransition;
             }
             if (page is IPageContainer<Page> container && container.CurrentPage != null)
             {
@@ -253,6 +255,14 @@ namespace Xamarin.Forms.Platform.Android
                 }
             }
             return false;
+        }
+
+        // Android's renderer ends a push or pop with its fragment transaction, on a later turn of the main loop.
+        private static void OnTransition(object sender, NavigationRequestedEventArgs e)
+        {
+            var done = new TaskCompletionSource<bool>();
+            Device.BeginInvokeOnMainThread(() => done.SetResult(true));
+            e.Task = done.Task;
         }
 
         private void OnPushed(object sender, NavigationEventArgs e)
