@@ -30,6 +30,8 @@ namespace BrilaDex.Tests
         {
             // The app, the service and the tests share this process's thread pool.
             ThreadPool.SetMinThreads(32, 32);
+            // The app's own standard input is empty, as on a phone.
+            Console.SetIn(TextReader.Null);
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
