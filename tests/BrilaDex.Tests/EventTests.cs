@@ -95,6 +95,8 @@ namespace BrilaDex.Tests
             See(screen, "AlbumRenamePage");
             screen.Type("entEventName", "trip");
             See(screen, "Event with this name exists");
+            screen.Type("entEventName", new string('a', 51));
+            Assert.Contains("entry entEventName: trip", screen.Show());
             screen.Type("entEventName", "Holiday");
             screen.Tap("imgAddEvent");
             See(screen, "Event updated successfully");

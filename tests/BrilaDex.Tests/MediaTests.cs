@@ -1,6 +1,10 @@
+using System;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using BrilaDex.Models;
 using Newtonsoft.Json.Linq;
+using Plugin.DownloadManager.Abstractions;
 using Xunit;
 using static BrilaDex.Tests.TestPhone;
 
@@ -119,6 +123,27 @@ namespace BrilaDex.Tests
             See(screen, "Item deleted successfully");
             See(screen, "There are no photos or videos in this event.");
             Assert.Empty((JArray)Event(eventId, (string)user["Email"])["AlbumItems"]);
+        }
+
+        [Fact]
+        public void Download_is_waited_for_while_it_is_initialized_pending_running_or_paused()
+        {
+            Launch();
+            var page = new AlbumImageViewPage(new AlbumModel { AlbumName = "Trip", AlbumItems = new ObservableCollection<AlbumItemModel>() }, 0);
+            Assert.False(page.IsDownloading(null));
+            foreach (DownloadFileStatus status in Enum.GetValues(typeof(DownloadFileStatus)))
+            {
+                bool waiting = status == DownloadFileStatus.INITIALIZED || status == DownloadFileStatus.PENDING
+                    || status == DownloadFileStatus.RUNNING || status == DownloadFileStatus.PAUSED;
+                Assert.Equal(waiting, page.IsDownloading(new Download { Status = status }));
+            }
+        }
+
+        class Download : IDownloadFile
+        {
+            public string Url { get; set; }
+            public DownloadFileStatus Status { get; set; }
+            public string DestinationPathName { get; set; }
         }
     }
 }
