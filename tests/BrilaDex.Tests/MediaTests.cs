@@ -101,6 +101,13 @@ namespace BrilaDex.Tests
             screen.Swipe("CarouselAlbumItems", 1);
             See(screen, "toolbar: Delete");
             Assert.DoesNotContain("toolbar: Set", screen.Show());
+
+            screen.Back();
+            See(screen, "EventDetailsPage");
+            Settle(screen);
+            screen.Back();
+            See(screen, "EventPage");
+            See(screen, "image: " + photo["AlbumItemPath"]);
         }
 
         [Fact]
