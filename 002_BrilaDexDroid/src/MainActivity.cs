@@ -9,7 +9,7 @@ namespace BrilaDex.Droid
     /// The start: an invite link the app was opened with is handed to the shared app, whose
     /// events page joins the event.
     /// </summary>
-    [Activity(Label = "Share Memories", Icon = "@mipmap/icon", MainLauncher = true)]
+    [Activity(Label = "Share Memories", MainLauncher = true)]
     [IntentFilter(new[] { Intent.ActionView },
         Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable },
         DataScheme = EventInvite.InviteScheme,
