@@ -86,7 +86,7 @@ namespace BrilaDex
                             // itemsCount is decremented in step with the removal so that the page
                             // closes after the last item is deleted.
                             itemsCount -= 1;
-                            CarouselAlbumItems.Position = selectedItem.Position;
+                            CarouselAlbumItems.Position = selectedItem.AlbumItems.IndexOf(selectedAlbumItem);
                             // Removing from AlbumItems changes the carousel source, since it is
                             // bound to this same collection.
                             selectedItem.AlbumItems.Remove(selectedAlbumItem);

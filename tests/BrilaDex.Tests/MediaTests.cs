@@ -115,7 +115,7 @@ namespace BrilaDex.Tests
         {
             var user = NewUser();
             long eventId = NewEvent(user, "Trip");
-            var items = Upload(user, eventId, "a.jpg", "b.jpg");
+            var items = Upload(user, eventId, "a.jpg", "b.jpg", "c.jpg");
             var screen = SignIn((string)user["Email"]);
             See(screen, "Trip");
             screen.Row("lstView", 0);
@@ -126,6 +126,15 @@ namespace BrilaDex.Tests
             screen.Tap("Delete");
             See(screen, "Item deleted successfully");
             Assert.Contains("AlbumImageViewPage", screen.Show());
+            // A delete after a swipe removes the swiped-to item from the viewer and the service alike.
+            screen.Swipe("CarouselAlbumItems", 0);
+            Assert.Contains(ImageName(items[0]), screen.Show());
+            screen.Tap("Delete");
+            See(screen, "Item deleted successfully");
+            Assert.Contains(ImageName(items[2]), screen.Show());
+            Assert.DoesNotContain(ImageName(items[0]), screen.Show());
+            Assert.Equal(new[] { (long)items[2]["AlbumItemID"] },
+                ((JArray)Event(eventId, (string)user["Email"])["AlbumItems"]).Select(i => (long)i["AlbumItemID"]));
             screen.Tap("Delete");
             See(screen, "Item deleted successfully");
             See(screen, "There are no photos or videos in this event.");
