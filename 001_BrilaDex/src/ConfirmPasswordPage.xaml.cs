@@ -109,6 +109,7 @@ namespace BrilaDex
                 }
                 catch 
                 {
+                    await PopupNavigation.PopAllAsync(true);
                     ShareMemoryToast.ShortMessage("Sorry! We are unable to connect the server at this moment (or) Please check your internet connection");
                 }
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 using static BrilaDex.Tests.TestPhone;
 
@@ -83,6 +84,34 @@ namespace BrilaDex.Tests
             screen.Type("entPassword", "secret1");
             screen.Tap("loginbutton");
             See(screen, "EventPage");
+        }
+
+        [Fact]
+        public void Sign_in_with_the_service_down_says_so_and_closes_the_loading_popup()
+        {
+            string email = NewEmail();
+            var screen = LaunchSignIn();
+            screen.Type("entEmailTxtStack", email);
+            ServiceDown(() =>
+            {
+                screen.Tap("loginbutton");
+                See(screen, "Sorry! We are unable to connect the server");
+                Settle(screen);
+                Assert.Contains("MainPage", screen.Show());
+            });
+
+            NewUser(email);
+            screen.Tap("loginbutton");
+            See(screen, "ConfirmPasswordPage");
+            screen.Type("entPassword", "secret1");
+            ServiceDown(() =>
+            {
+                screen.Tap("loginbutton");
+                Until(() => screen.Printed.Count(line => line.Contains("Sorry! We are unable to connect the server")) == 2);
+                Settle(screen);
+                Assert.Contains("ConfirmPasswordPage", screen.Show());
+                Assert.DoesNotContain("LoadingPage", screen.Show());
+            });
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace BrilaDex.Tests
     /// </summary>
     public static class TestPhone
     {
-        static readonly WebApplication service;
+        static WebApplication service;
         static readonly HttpClient http = new HttpClient();
         public static readonly string Url;
 
@@ -41,6 +41,23 @@ namespace BrilaDex.Tests
             Environment.SetEnvironmentVariable("BRILADEX_URL6", "http://[::1]:" + port + "/");
             Environment.SetEnvironmentVariable("SIGNIN_ACCOUNT", null);
             service = AppService.Program.Start(Url, NewFolder());
+        }
+
+        /// <summary>
+        /// Runs the steps with the service stopped, as when the phone cannot reach it, then starts a
+        /// new, empty service on the same address.
+        /// </summary>
+        public static void ServiceDown(Action steps)
+        {
+            service.StopAsync().Wait();
+            try
+            {
+                steps();
+            }
+            finally
+            {
+                service = AppService.Program.Start(Url, NewFolder());
+            }
         }
 
         public static string NewFolder()

@@ -34,13 +34,13 @@ namespace BrilaDex.ServiceAccess
 
                     client.DefaultRequestHeaders.Accept.Clear();
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("bearer", tokenValue);
-                    result = await client.GetAsync(serviceUrl)
-                        .Result.Content.ReadAsStringAsync();
+                    result = await (await client.GetAsync(serviceUrl))
+                        .Content.ReadAsStringAsync();
                 }
 
                 return result;
             }
-            catch (TimeoutException e)
+            catch (TaskCanceledException e)
             {
                 return "Plese try again";
             }
@@ -72,17 +72,21 @@ namespace BrilaDex.ServiceAccess
                     client.DefaultRequestHeaders.Accept.Clear();
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("bearer", token);
                     var content = new FormUrlEncodedContent(contentKeyValuePair);
-                    result = await client.PostAsync(serviceUrl, content)
-                        .Result.Content.ReadAsStringAsync();
+                    result = await (await client.PostAsync(serviceUrl, content))
+                        .Content.ReadAsStringAsync();
 
                 }
 
                 return result;
             }
-            catch (TimeoutException e)
+            catch (TaskCanceledException e)
             {
                 return "Plese try again";
                
+            }
+            catch (Exception e)
+            {
+                return string.Empty;
             }
         }
 
@@ -108,17 +112,21 @@ namespace BrilaDex.ServiceAccess
                     client.DefaultRequestHeaders.Accept.Clear();
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("bearer", token);
                     var content = new FormUrlEncodedContent(contentKeyValuePair);
-                    result = await client.PutAsync(serviceUrl, content)
-                        .Result.Content.ReadAsStringAsync();
+                    result = await (await client.PutAsync(serviceUrl, content))
+                        .Content.ReadAsStringAsync();
 
                 }
 
                 return result;
             }
-            catch (TimeoutException e)
+            catch (TaskCanceledException e)
             {
                 return "Plese try again";
 
+            }
+            catch (Exception e)
+            {
+                return string.Empty;
             }
         }
 
@@ -143,17 +151,21 @@ namespace BrilaDex.ServiceAccess
                     client.BaseAddress = new Uri(baseUrl);
 
                     var content = new FormUrlEncodedContent(contentKeyValuePair);
-                    result = await client.PostAsync(serviceUrl, content)
-                        .Result.Content.ReadAsStringAsync();
+                    result = await (await client.PostAsync(serviceUrl, content))
+                        .Content.ReadAsStringAsync();
 
                 }
 
                 return result;
             }
-            catch (TimeoutException e)
+            catch (TaskCanceledException e)
             {
                 return "Plese try again";
 
+            }
+            catch (Exception e)
+            {
+                return string.Empty;
             }
         
         }

@@ -84,6 +84,7 @@ namespace BrilaDex.ViewModels
                         var response = await Task.Run(() => AuthenticationBAL.CheckUserAccount(Email,"Direct"));
 
                         await PopupNavigation.PopAllAsync();
+                        IsBusy = false;
 
                         if (!string.IsNullOrEmpty(response))
                         {
@@ -109,18 +110,22 @@ namespace BrilaDex.ViewModels
 
                             }
                         }
+                        else
+                        {
+                            ShareMemoryToast.LongMessage("Sorry! We are unable to connect the server at this moment (or) Please check your internet connection");
+                        }
                     }
                     else
                     {
                         ShareMemoryToast.LongMessage("Please check your internet connection");
-                        isBusy = false;
+                        IsBusy = false;
                     }
                 }
                 catch (Exception ex)
                 {
                     IsBusy = false;
                     await PopupNavigation.PopAllAsync();
-
+                    ShareMemoryToast.LongMessage(ex.Message);
                 }
             }
             else
