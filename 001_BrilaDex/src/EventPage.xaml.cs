@@ -114,10 +114,8 @@ namespace BrilaDex
         }
 
         /// <summary>
-        /// Retries itself on any response not containing "Successfully", on an empty response and
-        /// on any exception, with no delay or limit. It stops only on success, when offline, or
-        /// when no Email is stored. The deep link is cleared only on success, so a later
-        /// OnAppearing starts another join.
+        /// Tries once: a reply without "Successfully" is shown and clears the deep link; an empty
+        /// reply or an exception keeps it, so a later OnAppearing tries the join again.
         /// </summary>
         private async void AddUserToEvent(string strReferralCode, string strEventID)
         {
@@ -141,15 +139,18 @@ namespace BrilaDex
                                 GetEvents(Email);
                             }
                             else
-                                AddUserToEvent(strReferralCode, strEventID);
+                            {
+                                ShareMemoryToast.ShortMessage(strUserAlbumsResult.Replace('"', ' '));
+                                App.strDeepLink = "";
+                            }
                         }
                         else
-                            AddUserToEvent(strReferralCode, strEventID);
+                            ShareMemoryToast.ShortMessage("Sorry! We are unable to connect the server at this moment (or) Please check your internet connection");
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-                    AddUserToEvent(strReferralCode, strEventID);
+                    ShareMemoryToast.ShortMessage(ex.Message);
                 }
             }
         }
@@ -248,7 +249,7 @@ namespace BrilaDex
             }
             catch (Exception ex)
             {
-                // Exceptions leave any loading popup open, since the catch only shows a toast.
+                await PopupNavigation.PopAllAsync(true);
                 ShareMemoryToast.ShortMessage(ex.Message);
             }
             // Runs on every path so the pull-to-refresh spinner always stops.
@@ -295,10 +296,12 @@ namespace BrilaDex
 
         private async void lstView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            // Reads SelectedItem rather than e, so the cast gives null when selection is cleared.
-            // Because the selection is never reset, tapping the same row again may not raise this
-            // event.
+            // Reads SelectedItem rather than e, so the cast gives null when selection is cleared,
+            // and then no page opens. Because the selection is never reset, tapping the same row
+            // again may not raise this event.
             AlbumModel album = (AlbumModel)lstView.SelectedItem;
+            if (album == null)
+                return;
             await Navigation.PushAsync(new EventDetailsPage(album));
         }
 

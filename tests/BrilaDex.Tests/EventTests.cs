@@ -178,6 +178,11 @@ namespace BrilaDex.Tests
             Assert.False(screen.Wait("joined", 3));
             screen.Quit();
 
+            // A code that is no member's is refused once, and the refusal is shown.
+            screen = Launch(device, link.Replace((string)owner["ReferralCode"], "NOCODE"));
+            See(screen, "Invalid invite, event not found");
+            screen.Quit();
+
             screen = Launch(device, link);
             See(screen, "You have successfully joined the event");
             See(screen, "lblEventName: Trip");
