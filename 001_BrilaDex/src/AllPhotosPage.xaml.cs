@@ -148,7 +148,7 @@ namespace BrilaDex
                                 content.Add(fileContent1);
                             }
 
-                            var result = client.PostAsync(String.Format("/api/Upload/UploadImagesVideosBasedOnUserData?userId={0}&albumId={1}", userID, albumID), content).Result;
+                            var result = await client.PostAsync(String.Format("/api/Upload/UploadImagesVideosBasedOnUserData?userId={0}&albumId={1}", userID, albumID), content);
                             if (result.StatusCode == System.Net.HttpStatusCode.OK)
                             {
                                 var htmlResponse = await result.Content.ReadAsStringAsync();
@@ -167,7 +167,11 @@ namespace BrilaDex
                                 });
                                 GlobalConstants.CanExecuteGetEventDetails = true;
                                 GlobalConstants.SelectedGlobalAlbumID = selectedAlbum.AlbumID;
-                                await this.Navigation.PushAsync(new EventDetailsPage(selectedAlbum));
+                                // Posted after the three pops, so the new details page comes after them and is not popped.
+                                Device.BeginInvokeOnMainThread(async () =>
+                                {
+                                    await this.Navigation.PushAsync(new EventDetailsPage(selectedAlbum));
+                                });
                             }
                             Console.WriteLine(result.StatusCode);
                             Console.ReadLine();

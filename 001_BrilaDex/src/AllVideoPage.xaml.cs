@@ -166,7 +166,7 @@ namespace BrilaDex
                                 content.Add(fileContent);
                             }
 
-                            var result = client.PostAsync(string.Format("/api/Upload/UploadImagesVideosBasedOnUserData?userId={0}&albumId={1}", userId, selectedAlubumId), content).Result;
+                            var result = await client.PostAsync(string.Format("/api/Upload/UploadImagesVideosBasedOnUserData?userId={0}&albumId={1}", userId, selectedAlubumId), content);
 
                             if (result.StatusCode == System.Net.HttpStatusCode.OK)
                             {
@@ -190,7 +190,11 @@ namespace BrilaDex
 
                                 Helper.GlobalConstants.CanExecuteGetEventDetails = true;
                                 Helper.GlobalConstants.SelectedGlobalAlbumID = selectedAlbum.AlbumID;
-                                await Navigation.PushAsync(new EventDetailsPage(selectedAlbum));
+                                // Posted after the three pops, so the new details page comes after them and is not popped.
+                                Device.BeginInvokeOnMainThread(async () =>
+                                {
+                                    await Navigation.PushAsync(new EventDetailsPage(selectedAlbum));
+                                });
                             }
                             else
                             {

@@ -224,7 +224,7 @@ namespace BrilaDex
                                 content.Add(fileContent);
                             }
 
-                            var result = client.PostAsync("/api/Upload/UploadUserProfileImage?userId=" + userId, content).Result;
+                            var result = await client.PostAsync("/api/Upload/UploadUserProfileImage?userId=" + userId, content);
                             if (result.StatusCode == HttpStatusCode.OK)
                             {
                                 AppUser userDetail= JsonConvert.DeserializeObject<AppUser>(await result.Content.ReadAsStringAsync());
