@@ -124,8 +124,7 @@ namespace BrilaDex
             }
             catch (Exception ex)
             {
-                // Errors thrown after the popup was pushed land here without popping it, so the
-                // loading popup can stay on screen.
+                await Rg.Plugins.Popup.Services.PopupNavigation.PopAllAsync(true);
                 ShareMemoryToast.ShortMessage(ex.Message);
             }
         }
@@ -182,21 +181,23 @@ namespace BrilaDex
             {
                 await Task.Yield();
                 // The download is started and then polled on a worker thread, so the awaiting
-                // caller resumes only once the file leaves the in-progress states and the toast
-                // fires after completion, failure or cancel alike.
+                // caller resumes only once the file leaves the in-progress states; a failed or
+                // canceled download ends in the catch's toast.
                 await Task.Run(() =>
                                    {
                                        var downloadManager = CrossDownloadManager.Current;
-                                       var file = downloadManager.CreateDownloadFile(FileName);
+                                       var file = this.File = downloadManager.CreateDownloadFile(FileName);
                                        downloadManager.Start(file, true);
-                                       this.isDownloading = true;
+                                       var isDownloading = true;
                                        // The loop has no delay, so it re-reads the status
                                        // continuously until IsDownloading reports false.
-                                       while (this.isDownloading)
+                                       while (isDownloading)
                                        {
-                                           this.isDownloading = this.IsDownloading(file);
+                                           isDownloading = this.IsDownloading(file);
                                            
                                        }
+                                       if (file.Status != DownloadFileStatus.COMPLETED)
+                                           throw new InvalidOperationException(file.Status.ToString());
                                    });
 
                 ShareMemoryToast.ShortMessage("Download Completed");
@@ -372,6 +373,7 @@ namespace BrilaDex
                 }
                 catch(Exception ex)
                 {
+                    await PopupNavigation.PopAllAsync(true);
                     ShareMemoryToast.ShortMessage(ex.Message);
                 }
             }
