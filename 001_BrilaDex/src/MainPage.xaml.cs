@@ -155,11 +155,12 @@ namespace BrilaDex
 
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // Any failure in the flow closes the popups so the loading screen is not left
-                // open. The exception itself is discarded.
+                // open, and is shown to the user.
                 await PopupNavigation.PopAllAsync();
+                ShareMemoryToast.ShortMessage(ex.Message);
             }
         }
 
@@ -218,8 +219,8 @@ namespace BrilaDex
                     user = JsonConvert.DeserializeObject<User>(userJson);
                 }
 
-                string email = user.Email;
-                string name = user.Name;
+                string email = user?.Email;
+                string name = user?.Name;
                 var test = request.Account.Serialize();
                 if (test.Contains("access_token="))
                 {

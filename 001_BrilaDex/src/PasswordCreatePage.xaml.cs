@@ -84,13 +84,14 @@ namespace BrilaDex
                                     await PopupNavigation.PopAllAsync();
                                     await Application.Current.MainPage.Navigation.PushModalAsync(new NavigationPage(new EventPage()));
                                     ShareMemoryToast.LongMessage("Welcome to Share Memories");
+                                    return;
                                 }
                                 else
                                 {
                                     ShareMemoryToast.ShortMessage(jobj.error_description);
                                 }
-                                // This runs after both branches and dismisses the loading popup
-                                // once the error toast is shown.
+                                // Dismisses the loading popup once the error toast is shown; the
+                                // success branch has already dismissed it and returned.
                                 await PopupNavigation.PopAllAsync();
                             }
                         }
@@ -106,11 +107,10 @@ namespace BrilaDex
                         ShareMemoryToast.ShortMessage("Please check your internet connection");
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    // Any exception only dismisses the loading popup and shows the user no
-                    // message.
                     await PopupNavigation.PopAllAsync();
+                    ShareMemoryToast.ShortMessage(ex.Message);
                 }
             }
             else

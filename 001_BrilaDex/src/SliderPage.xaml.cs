@@ -57,15 +57,20 @@ namespace BrilaDex
             AutoSlide();
         }
 
+        int slideTimer;
+
         public void AutoSlide()
         {
             //by default starting index is at 0th position
 
             int SlidePosition = 0;
 
-            // Each OnAppearing starts another timer, and returning true keeps every timer running,
-            // so revisiting the page adds more timers that move the carousel.
+            // Each OnAppearing starts another timer; an older one stops at its next tick without
+            // moving the carousel, so only the newest runs.
+            int timer = ++slideTimer;
             Device.StartTimer(TimeSpan.FromSeconds(3), () => {
+                if (timer != slideTimer)
+                    return false;
                 SlidePosition++;
 
                 // With two slides the positions cycle 1, 0, 1, 0 every three seconds; the wrap
@@ -125,8 +130,8 @@ namespace BrilaDex
             {
                 AllowCancel = true
             };
-            // Only FOnAuthCompleted is attached here, and nothing in it detaches the handlers once
-            // the flow completes.
+            // Only FOnAuthCompleted is attached here; OnAuthError detaches it, and nothing in it
+            // detaches the handlers once the flow completes.
             authenticator.Completed += FOnAuthCompleted;
             authenticator.Error += OnAuthError;
             // The authenticator is stored on AuthenticationState so the platform side can reach it
@@ -193,7 +198,7 @@ namespace BrilaDex
             // The loading overlay is pushed before the login registration and every popup is
             // cleared afterwards.
             await Rg.Plugins.Popup.Extensions.NavigationExtension.PushPopupAsync(Application.Current.MainPage.Navigation, new LoadingPage(), true);
-            LoginHelper.GetLoginDetails(user.Email, "Google", user.Name, user.Gender, user.Picture);
+            LoginHelper.GetLoginDetails(user.Email, "Facebook", user.Name, user.Gender, user.Picture);
             await Rg.Plugins.Popup.Services.PopupNavigation.PopAllAsync();
         }
 
@@ -203,6 +208,7 @@ namespace BrilaDex
             if (authenticator != null)
             {
                 authenticator.Completed -= OnAuthCompleted;
+                authenticator.Completed -= FOnAuthCompleted;
                 authenticator.Error -= OnAuthError;
             }
         }
@@ -241,7 +247,7 @@ namespace BrilaDex
 
                     // user is null when the response is null, so this line throws and the catch
                     // clears the overlay.
-                    LoginHelper.GetLoginDetails(user.Email, "Facebook", user.Name, user.Gender, user.Picture);
+                    LoginHelper.GetLoginDetails(user.Email, "Google", user.Name, user.Gender, user.Picture);
 
                     await Rg.Plugins.Popup.Services.PopupNavigation.PopAllAsync();
 
@@ -254,8 +260,10 @@ namespace BrilaDex
             {
                 var throwex = ex;
 
-                // Clears the overlay in case the failure happened after it was pushed.
+                // Clears the overlay in case the failure happened after it was pushed, and shows
+                // the failure.
                 await Rg.Plugins.Popup.Services.PopupNavigation.PopAllAsync();
+                ShareMemoryToast.ShortMessage(ex.Message);
             }
         }
 

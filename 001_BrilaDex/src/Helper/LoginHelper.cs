@@ -47,7 +47,7 @@ namespace BrilaDex.Helper
                             await Application.Current.MainPage.Navigation.PushModalAsync(new NavigationPage(new EventPage()));
                         }
                         else
-                            ShareMemoryToast.LongMessage(result.error_description.ToString());
+                            ShareMemoryToast.LongMessage(result.error_description ?? result.error);
                     }
                     await PopupNavigation.PopAllAsync(true);
                 }

@@ -66,8 +66,8 @@ namespace BrilaDex.ViewModels
                     string userJson = await response.GetResponseTextAsync();
                     user = JsonConvert.DeserializeObject<User>(userJson);
                 }
-                string email = user.Email;
-                string userName = user.Name;
+                string email = user?.Email;
+                string userName = user?.Name;
                 var accountString = request.Account.Serialize();
 
                 if (accountString.Contains("access_token="))
@@ -110,12 +110,13 @@ namespace BrilaDex.ViewModels
             if (authenticator != null)
             {
                 authenticator.Completed -= OnAuthCompleted;
+                authenticator.Completed -= FOnAuthCompleted;
                 authenticator.Error -= OnAuthError;
             }
         }
         // google services
         Account account;
-        AccountStore store;
+        AccountStore store = AccountStore.Create();
         private async void OnAuthCompleted(object sender, AuthenticatorCompletedEventArgs e)
         {
             var authenticator = sender as OAuth2Authenticator;
@@ -151,7 +152,7 @@ namespace BrilaDex.ViewModels
             catch (Exception ex)
             {
                 await PopupNavigation.PopAllAsync();
-
+                ShareMemoryToast.ShortMessage(ex.Message);
             }
         }
     }
