@@ -85,7 +85,7 @@ namespace BrilaDex
 					{
 						await Application.Current.MainPage.Navigation.PushPopupAsync(new LoadingPage());
 						var result = await Task.Run(() => ServiceAccess.AlbumBAL.AddAlbum(entEventName.Text.Trim(), userId));
-						await Rg.Plugins.Popup.Services.PopupNavigation.PopAllAsync(true);
+						await Rg.Plugins.Popup.Services.PopupNavigation.PopAsync(true);
 						if (!string.IsNullOrEmpty(result))
 						{
 							if (result.Contains("successfully"))

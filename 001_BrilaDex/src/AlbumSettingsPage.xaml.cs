@@ -22,8 +22,7 @@ namespace BrilaDex
     public partial class AlbumSettingsPage : PopupPage
     {
         /// <summary>
-        /// Filled in OnAppearing, which appends to it; the list is never cleared, so every
-        /// appearance adds the five entries again.
+        /// Filled again in OnAppearing, which clears it first.
         /// </summary>
         IList<string> menuOptionsList = new List<string>();
         string _userID = "";
@@ -60,6 +59,7 @@ namespace BrilaDex
                     _userID = _usID;
                 }
 
+                menuOptionsList.Clear();
                 menuOptionsList.Add("Upload Photo or Video");
                 menuOptionsList.Add("Send Invite");
                 menuOptionsList.Add("See Members");

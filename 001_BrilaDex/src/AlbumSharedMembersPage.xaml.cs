@@ -98,10 +98,10 @@ namespace BrilaDex
                     {
                         await PopupNavigation.PopAllAsync();
                         // Removal is by the user ID captured at tap time; a null match leaves the
-                        // list unchanged, but the toast reads Name from it.
+                        // list unchanged and the toast without a name.
                         SharedAlbumPersons itemToRemove = selectedItem.SharedUsers.FirstOrDefault(o => o.UserId == _userID);
                         selectedItem.SharedUsers.Remove(itemToRemove);
-                        ShareMemoryToast.ShortMessage("You have successfully removed the " + itemToRemove.Name);
+                        ShareMemoryToast.ShortMessage("You have successfully removed the " + itemToRemove?.Name);
                         // These flags let other pages know this album's details changed and must
                         // be fetched again.
                         GlobalConstants.CanExecuteGetEventDetails = true;

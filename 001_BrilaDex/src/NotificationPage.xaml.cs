@@ -118,7 +118,7 @@ namespace BrilaDex
                     if (!string.IsNullOrEmpty(Data))
                     {
                         // Only a "not found" reply empties the list and cache; any other non-empty
-                        // reply does nothing, and the loading popup stays open.
+                        // reply closes the popup and is shown as the server wrote it.
                         if (Data.Contains("not found"))
                         {
                             await PopupNavigation.PopAllAsync(true);
@@ -128,6 +128,11 @@ namespace BrilaDex
                             // Stored as an empty string, not removed, so OnAppearing's length
                             // check skips the cache.
                             Application.Current.Properties["UserNotificationsData"] = "";
+                        }
+                        else
+                        {
+                            await PopupNavigation.PopAllAsync(true);
+                            ShareMemoryToast.ShortMessage(Data.Replace('"', ' '));
                         }
                     }
                     else

@@ -74,8 +74,6 @@ namespace BrilaDex
                         {
                             Application.Current.Properties["User_ID"] = user.Id;
                             Application.Current.Properties["UserDisplayName"] = user.Name;
-                            // Only Properties is updated here, not _userImagePath, so Edit still
-                            // passes the image path that was read in OnAppearing.
                             Application.Current.Properties["UserProfileImage"] = user.PhotoPath;
 
                             // The prefix here has a space after the colon, while OnAppearing
@@ -84,6 +82,7 @@ namespace BrilaDex
                             lblUserName.Text = "Name: " + user.Name;
                             imgProfile.Source = user.PhotoPath;
                             _userName = user.Name;
+                            _userImagePath = user.PhotoPath;
                         }
                     }
                 }
