@@ -167,7 +167,8 @@ namespace BrilaDex
                                 });
                                 GlobalConstants.CanExecuteGetEventDetails = true;
                                 GlobalConstants.SelectedGlobalAlbumID = selectedAlbum.AlbumID;
-                                // Posted after the three pops, so the new details page comes after them and is not popped.
+                                // Posted after the three pops, so the new details page comes after
+                                // them and is not popped.
                                 Device.BeginInvokeOnMainThread(async () =>
                                 {
                                     await this.Navigation.PushAsync(new EventDetailsPage(selectedAlbum));

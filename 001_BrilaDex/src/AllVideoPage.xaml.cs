@@ -190,7 +190,8 @@ namespace BrilaDex
 
                                 Helper.GlobalConstants.CanExecuteGetEventDetails = true;
                                 Helper.GlobalConstants.SelectedGlobalAlbumID = selectedAlbum.AlbumID;
-                                // Posted after the three pops, so the new details page comes after them and is not popped.
+                                // Posted after the three pops, so the new details page comes after
+                                // them and is not popped.
                                 Device.BeginInvokeOnMainThread(async () =>
                                 {
                                     await Navigation.PushAsync(new EventDetailsPage(selectedAlbum));
