@@ -74,7 +74,7 @@ namespace BrilaDex
 			CloseAllPopup();
 		}
 
-		async void OnCteareButtonTapped(object sender, EventArgs e)
+		async void OnCreateButtonTapped(object sender, EventArgs e)
 		{
 			if (entEventName.Text.Trim() != "" && entEventName.Text.Length > 0 && canUpdate)
 			{
@@ -126,8 +126,8 @@ namespace BrilaDex
 			{
 				if (entEventName.Text.Length <= maxLength)
 				{
-					var alredyExistAlbum = albumsList.Find(a => (a.AlbumName.ToLower() == entEventName.Text.ToLower().Trim()));
-					if (alredyExistAlbum != null)
+					var alreadyExistAlbum = albumsList.Find(a => (a.AlbumName.ToLower() == entEventName.Text.ToLower().Trim()));
+					if (alreadyExistAlbum != null)
 					{
 						canUpdate = false;
 						lblErrorMessage.Text = "Event with this name exists";

@@ -76,7 +76,7 @@ namespace BrilaDex
         }
 
 
-        async void OnCteareButtonTapped(object sender, EventArgs e)
+        async void OnCreateButtonTapped(object sender, EventArgs e)
         {
             // Whitespace-only input fails the Trim check and shows the invalid-name message; a
             // duplicate name lands here too because canUpdate is false.

@@ -55,8 +55,7 @@ namespace BrilaDex
 
                     // A missing User_ID key leaves _userID empty, which then takes the "Leave
                     // Event" path below unless AlbumCreatedByUserID is also empty.
-                    var _usID = Application.Current.Properties["User_ID"] as string;
-                    _userID = _usID;
+                    _userID = Application.Current.Properties["User_ID"] as string;
                 }
 
                 menuOptionsList.Clear();
@@ -81,7 +80,7 @@ namespace BrilaDex
             }
             catch (Exception ex)
             {
-                ShareMemoryToast.ShortMessage(ex.Message.ToString());
+                ShareMemoryToast.ShortMessage(ex.Message);
             }
         }
 
@@ -138,7 +137,7 @@ namespace BrilaDex
                 case "Upload Photo or Video":
                     // Only raises a flag and closes; the gallery selection itself happens wherever
                     // this flag is read.
-                    GlobalConstants.CanExecuteGallarySelection = true;
+                    GlobalConstants.CanExecuteGallerySelection = true;
                     CloseAllPopup();
                     break;
 

@@ -72,7 +72,7 @@ namespace BrilaDex
                     }
                     else
                     {
-                        CustomControls.ShareMemoryToast.ShortMessage(string.Format("Maximum photos selected"));
+                        CustomControls.ShareMemoryToast.ShortMessage("Maximum photos selected");
                     }
                 }
                 else
@@ -96,7 +96,7 @@ namespace BrilaDex
             {
                 if(totalSelection == 0)
                 {
-                    CustomControls.ShareMemoryToast.ShortMessage(string.Format("Please select atleast one image to proceed"));
+                    CustomControls.ShareMemoryToast.ShortMessage("Please select atleast one image to proceed");
                 }
                 else
                 {
@@ -128,7 +128,7 @@ namespace BrilaDex
                             foreach (var o in images)
                             {
                                 Guid guid = Guid.NewGuid();
-                                var fileContent1 = new ByteArrayContent(File.ReadAllBytes(o.FilePath));
+                                var fileContent = new ByteArrayContent(File.ReadAllBytes(o.FilePath));
                                 string fileName = string.Empty;
                                 if (o.FilePath.ToLower().Contains(".png") || o.FilePath.ToLower().Contains(".jpg") || o.FilePath.ToLower().Contains(".gif") || o.FilePath.ToLower().Contains(".bmp") || o.FilePath.ToLower().Contains(".jpeg"))
                                 {
@@ -139,13 +139,13 @@ namespace BrilaDex
                                     fileName = string.Format("{0}_{1}.mp4", albumID, guid.ToString());
                                 }
                                 //HTTP content
-                                fileContent1.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("attachment")
+                                fileContent.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("attachment")
                                 {
                                     FileName =
                                     fileName
                                 };
 
-                                content.Add(fileContent1);
+                                content.Add(fileContent);
                             }
 
                             var result = await client.PostAsync(String.Format("/api/Upload/UploadImagesVideosBasedOnUserData?userId={0}&albumId={1}", userID, albumID), content);

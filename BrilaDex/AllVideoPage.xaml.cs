@@ -29,17 +29,17 @@ namespace BrilaDex
             {
                 foreach (var videoObj in item.items)
                 {
-                    var data = videoObj.ToCharArray();
-                    Array.Reverse(data);
-                    var newData = new string(data);
-                    newData = newData.Split('/')[0];
+                    var pathChars = videoObj.ToCharArray();
+                    Array.Reverse(pathChars);
+                    var fileName = new string(pathChars);
+                    fileName = fileName.Split('/')[0];
 
-                    var data2 = newData.ToCharArray();
-                    Array.Reverse(data2);
+                    var fileNameChars = fileName.ToCharArray();
+                    Array.Reverse(fileNameChars);
 
-                    newData = new string(data2);
-                    newData = newData.Trim();
-                    videos.Add(new PhotoDetails { filePath = videoObj, fileName = newData });
+                    fileName = new string(fileNameChars);
+                    fileName = fileName.Trim();
+                    videos.Add(new PhotoDetails { filePath = videoObj, fileName = fileName });
                 }
 
                 ShareMemoryToast.ShortMessage("Select max 10 items");
@@ -140,7 +140,7 @@ namespace BrilaDex
                             client.BaseAddress = new Uri(Helper.GlobalConstants.ServiceURL4);
 
                             string userId = Application.Current.Properties["User_ID"] as string;
-                            long selectedAlubumId = this.selectedAlbum.AlbumID;
+                            long selectedAlbumId = this.selectedAlbum.AlbumID;
 
                             foreach (var item in images)
                             {
@@ -151,11 +151,11 @@ namespace BrilaDex
                                 string newFileName = string.Empty;
                                 if (item.FilePath.ToLower().Contains(".png") || item.FilePath.ToLower().Contains(".jpg") || item.FilePath.ToLower().Contains(".gif") || item.FilePath.ToLower().Contains(".bmp") || item.FilePath.ToLower().Contains(".jpeg"))
                                 {
-                                    newFileName = string.Format("{0}_{1}.jpg", selectedAlubumId, newFileGuid.ToString());
+                                    newFileName = string.Format("{0}_{1}.jpg", selectedAlbumId, newFileGuid.ToString());
                                 }
                                 else
                                 {
-                                    newFileName = string.Format("{0}_{1}.mp4", selectedAlubumId, newFileGuid.ToString());
+                                    newFileName = string.Format("{0}_{1}.mp4", selectedAlbumId, newFileGuid.ToString());
                                 }
 
                                 fileContent.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("attachment")
@@ -166,7 +166,7 @@ namespace BrilaDex
                                 content.Add(fileContent);
                             }
 
-                            var result = await client.PostAsync(string.Format("/api/Upload/UploadImagesVideosBasedOnUserData?userId={0}&albumId={1}", userId, selectedAlubumId), content);
+                            var result = await client.PostAsync(string.Format("/api/Upload/UploadImagesVideosBasedOnUserData?userId={0}&albumId={1}", userId, selectedAlbumId), content);
 
                             if (result.StatusCode == System.Net.HttpStatusCode.OK)
                             {

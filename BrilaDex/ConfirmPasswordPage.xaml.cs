@@ -82,7 +82,7 @@ namespace BrilaDex
                                 GlobalConstants.Variable_Token = resultdetails.access_token;
                                 // The e-mail goes into Application.Current.Properties as well as
                                 // GlobalConstants; the token only goes into GlobalConstants.
-                                Application.Current.Properties["Email"] = (object)Email;
+                                Application.Current.Properties["Email"] = Email;
                                 await Application.Current.MainPage.Navigation.PushModalAsync(new NavigationPage(new EventPage()));
                             }
                             else

@@ -107,9 +107,9 @@ namespace BrilaDex
         {
             ((Page)sender).Disappearing -= AlbumSettingsPage_Disappearing;
             // The menu's upload choice only raises this flag; the gallery opens from here.
-            if (GlobalConstants.CanExecuteGallarySelection)
+            if (GlobalConstants.CanExecuteGallerySelection)
             {
-                GlobalConstants.CanExecuteGallarySelection = false;
+                GlobalConstants.CanExecuteGallerySelection = false;
                 await Navigation.PushAsync(new GalleryPage(selectedAlbum));
             }
             else if (GlobalConstants.CanExecuteGetEventDetails && GlobalConstants.SelectedGlobalAlbumID == selectedAlbum.AlbumID)

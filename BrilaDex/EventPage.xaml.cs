@@ -64,7 +64,7 @@ namespace BrilaDex
         private void AddNewEventPage_Disappearing(object sender, EventArgs e)
         {
             _userTapped = false;
-            ExecuteProces();
+            ExecuteProcess();
         }
 
         protected override void OnAppearing()
@@ -110,7 +110,7 @@ namespace BrilaDex
             }
             // Runs even when cached data was shown, so the cache is always refreshed from the
             // server.
-            ExecuteProces();
+            ExecuteProcess();
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace BrilaDex
             return true;
         }
 
-        private void ExecuteProces()
+        private void ExecuteProcess()
         {
             if (Application.Current.Properties.ContainsKey("Email"))
             {

@@ -183,7 +183,7 @@ namespace BrilaDex
             var authenticator = new OAuth2Authenticator
             (
             fbConst.AndroidClientId,
-                                fbConst.AndroidCliendSecret,
+                                fbConst.AndroidClientSecret,
                                 fbConst.Scope,
                                 new Uri(fbConst.AuthorizeUrl),
                                 new Uri(fbConst.AndroidRedirectUrl),
@@ -219,12 +219,10 @@ namespace BrilaDex
                     user = JsonConvert.DeserializeObject<User>(userJson);
                 }
 
-                string email = user?.Email;
-                string name = user?.Name;
-                var test = request.Account.Serialize();
-                if (test.Contains("access_token="))
+                var accountString = request.Account.Serialize();
+                if (accountString.Contains("access_token="))
                 {
-                    var removestr = test.Replace("_username_=&access_token=", "");
+                    var removestr = accountString.Replace("_username_=&access_token=", "");
 
                     removestr.Remove(removestr.IndexOf("&expires_in="));
 

@@ -19,7 +19,7 @@ namespace BrilaDex
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NotificationPage : ContentPage
     {
-        List<NotificationsModel> albumsList = new List<NotificationsModel>();
+        List<NotificationsModel> notificationsList = new List<NotificationsModel>();
         string _UserId = "";
         public NotificationPage()
         {
@@ -36,21 +36,21 @@ namespace BrilaDex
                 string data = Application.Current.Properties["UserNotificationsData"] as string;
                 if (data != null && data.Length > 0)
                 {
-                    List<NotificationsModel> ListAlbums =
+                    List<NotificationsModel> notifications =
                         JsonConvert.DeserializeObject<List<NotificationsModel>>(data);
                     // Newest first, taking a higher NotificationID as newer.
-                    lstView.ItemsSource = ListAlbums.OrderByDescending(n => n.NotificationID);
+                    lstView.ItemsSource = notifications.OrderByDescending(n => n.NotificationID);
                     stackNoEvents.IsVisible = false;
                 }
             }
 
             if (Application.Current.Properties.ContainsKey("User_ID"))
             {
-                string eventashedid = Application.Current.Properties["User_ID"] as string;
-                _UserId = eventashedid;
-                if (eventashedid != null && eventashedid.Length > 0)
+                string userId = Application.Current.Properties["User_ID"] as string;
+                _UserId = userId;
+                if (userId != null && userId.Length > 0)
                 {
-                    GetUserNotifications(eventashedid);
+                    GetUserNotifications(userId);
                 }
             }
         }
@@ -78,9 +78,9 @@ namespace BrilaDex
                     if (!string.IsNullOrEmpty(Data) && !Data.Contains("not found"))
                     {
                         await PopupNavigation.PopAllAsync(true);
-                        List<NotificationsModel> ListAlbums =
+                        List<NotificationsModel> notifications =
                             JsonConvert.DeserializeObject<List<NotificationsModel>>(Data);
-                        lstView.ItemsSource = ListAlbums.OrderByDescending(n => n.NotificationID);
+                        lstView.ItemsSource = notifications.OrderByDescending(n => n.NotificationID);
                         stackNoEvents.IsVisible = false;
                         // Caches the raw reply so the next OnAppearing can show the list at once,
                         // before the server answers.
@@ -122,8 +122,8 @@ namespace BrilaDex
                         if (Data.Contains("not found"))
                         {
                             await PopupNavigation.PopAllAsync(true);
-                            albumsList = new List<NotificationsModel>();
-                            lstView.ItemsSource = albumsList;
+                            notificationsList = new List<NotificationsModel>();
+                            lstView.ItemsSource = notificationsList;
                             stackNoEvents.IsVisible = true;
                             // Stored as an empty string, not removed, so OnAppearing's length
                             // check skips the cache.
@@ -165,11 +165,11 @@ namespace BrilaDex
             if (Xamarin.Forms.Application.Current.Properties.ContainsKey("User_ID"))
             {
                 isShowLoading = false;
-                var eventashedid = Xamarin.Forms.Application.Current.Properties["User_ID"] as string;
-                _UserId = eventashedid;
-                if (eventashedid != null && eventashedid.Length > 0)
+                var userId = Xamarin.Forms.Application.Current.Properties["User_ID"] as string;
+                _UserId = userId;
+                if (userId != null && userId.Length > 0)
                 {
-                    GetUserNotifications(eventashedid);
+                    GetUserNotifications(userId);
                 }
             }
         }

@@ -247,9 +247,8 @@ namespace BrilaDex
                 }
                 await PopupNavigation.PopAllAsync(true);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var err = ex;
                 await PopupNavigation.PopAllAsync(true);
             }
         }

@@ -4,6 +4,7 @@ using BrilaDex.Interfaces;
 using BrilaDex.Models;
 using BrilaDex.ViewModels;
 using Newtonsoft.Json;
+using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -101,8 +102,8 @@ namespace BrilaDex
             else
             {
                 //This will close the application. 
-                var f = DependencyService.Get<IUtilityServices>();
-                f?.CloseApplication();
+                var utilityServices = DependencyService.Get<IUtilityServices>();
+                utilityServices?.CloseApplication();
             }
 
             // Returning true stops the default back navigation, so the page is left only through
@@ -120,7 +121,7 @@ namespace BrilaDex
 
             var authenticator = new OAuth2Authenticator(
                     fbConst.AndroidClientId,
-                    fbConst.AndroidCliendSecret,
+                    fbConst.AndroidClientSecret,
                     fbConst.Scope,
                     new Uri(fbConst.AuthorizeUrl),
                     new Uri(fbConst.AndroidRedirectUrl),
@@ -138,8 +139,8 @@ namespace BrilaDex
             // when the redirect comes back.
             AuthenticationState.Authenticator = authenticator;
 
-            var preserenter = new OAuthLoginPresenter();
-            preserenter.Login(authenticator);
+            var presenter = new OAuthLoginPresenter();
+            presenter.Login(authenticator);
         }
 
         /// <summary>
@@ -158,25 +159,22 @@ namespace BrilaDex
                     string userJson = await response.GetResponseTextAsync();
                     user = JsonConvert.DeserializeObject<User>(userJson);
                 }
-                string Email = user?.Email;
-                string Name = user?.Name;
-
-                string account = request.Account.Serialize();
+                string accountString = request.Account.Serialize();
 
                 // The serialized account is expected to hold "_username_=&access_token=" before
                 // the token and "&expires_in=" after it; if "&expires_in=" is absent, IndexOf
                 // returns -1 and Remove throws.
-                if (account.Contains("access_token="))
+                if (accountString.Contains("access_token="))
                 {
                     //Delete the Facebook login session after parsing the token for security
-                    string credentials = account.Replace("_username_=&access_token=", "");
+                    string credentials = accountString.Replace("_username_=&access_token=", "");
                     string access_Token = credentials.Remove(credentials.IndexOf("&expires_in="));
 
-                    var request1 = new OAuth2Request("GET", new Uri(fbConst.AndroidDel), null, e.Account);
-                    var response1 = await request1.GetResponseAsync();
-                    if (response1 != null)
+                    var logoutRequest = new OAuth2Request("GET", new Uri(fbConst.AndroidDel), null, e.Account);
+                    var logoutResponse = await logoutRequest.GetResponseAsync();
+                    if (logoutResponse != null)
                     {
-                        string responseJson = await response1.GetResponseTextAsync();
+                        string responseJson = await logoutResponse.GetResponseTextAsync();
                     }
                 }
 
@@ -197,7 +195,7 @@ namespace BrilaDex
         {
             // The loading overlay is pushed before the login registration and every popup is
             // cleared afterwards.
-            await Rg.Plugins.Popup.Extensions.NavigationExtension.PushPopupAsync(Application.Current.MainPage.Navigation, new LoadingPage(), true);
+            await Application.Current.MainPage.Navigation.PushPopupAsync(new LoadingPage(), true);
             LoginHelper.GetLoginDetails(user.Email, "Facebook", user.Name, user.Gender, user.Picture);
             await Rg.Plugins.Popup.Services.PopupNavigation.PopAllAsync();
         }
@@ -243,7 +241,7 @@ namespace BrilaDex
                         store.Delete(account, GlobalConstants.AppName);
                     }
 
-                    await Rg.Plugins.Popup.Extensions.NavigationExtension.PushPopupAsync(Application.Current.MainPage.Navigation, new LoadingPage(), true);
+                    await Application.Current.MainPage.Navigation.PushPopupAsync(new LoadingPage(), true);
 
                     // user is null when the response is null, so this line throws and the catch
                     // clears the overlay.
@@ -258,8 +256,6 @@ namespace BrilaDex
             }
             catch (Exception ex)
             {
-                var throwex = ex;
-
                 // Clears the overlay in case the failure happened after it was pushed, and shows
                 // the failure.
                 await Rg.Plugins.Popup.Services.PopupNavigation.PopAllAsync();

@@ -10,14 +10,14 @@ namespace BrilaDex.CustomControls
     {
         public static void ShortMessage(string message)
         {
-            var toastMesage = DependencyService.Get<IMessage>();
-            toastMesage.ShortAlert(message);
+            var toastMessage = DependencyService.Get<IMessage>();
+            toastMessage.ShortAlert(message);
         }
 
         public static void LongMessage(string message)
         {
-            var toastMesage = DependencyService.Get<IMessage>();
-            toastMesage.LongAlert(message);
+            var toastMessage = DependencyService.Get<IMessage>();
+            toastMessage.LongAlert(message);
         }
     }
 

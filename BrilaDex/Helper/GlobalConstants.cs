@@ -38,7 +38,7 @@ namespace BrilaDex.Helper
         /// <summary>
         /// Set by the event menu's upload choice, so the event's details open the gallery.
         /// </summary>
-        public static bool CanExecuteGallarySelection = false;
+        public static bool CanExecuteGallerySelection = false;
 
         /// <summary>
         /// The service's IPv4 and IPv6 addresses, from the settings BRILADEX_URL4 and BRILADEX_URL6.

@@ -9,12 +9,12 @@ namespace BrilaDex.Helper
         //FB app
         public static string AppName = "Share Memories";
         public static string iOSClientId = "YOUR_FACEBOOK_APP_ID";
-        public static string iOSCliendSecret = "YOUR_FACEBOOK_APP_SECRET";
+        public static string iOSClientSecret = "YOUR_FACEBOOK_APP_SECRET";
 
 
 
         public static string AndroidClientId = "YOUR-FACEBOOK-APP-ID";
-        public static string AndroidCliendSecret = "YOUR_FACEBOOK_APP_SECRET";
+        public static string AndroidClientSecret = "YOUR_FACEBOOK_APP_SECRET";
 
         public static string Scope = "email";
         public static string AuthorizeUrl = "https://www.facebook.com/dialog/oauth";

@@ -162,13 +162,13 @@ namespace BrilaDex.ServiceAccess
             return null;
         }
 
-        public async static Task<string> DeleteSelectedItems(string seletedIDs)
+        public async static Task<string> DeleteSelectedItems(string selectedIDs)
         {
             string url = "api/Album/DeleteAlbumSelectedItem";
 
             var keyValuePair = new[]
             {
-                new KeyValuePair<string, string>("DeletedIDs", seletedIDs)
+                new KeyValuePair<string, string>("DeletedIDs", selectedIDs)
             };
 
             var response = await ServiceAgent.ExecutePostService(string.Empty, url, keyValuePair);

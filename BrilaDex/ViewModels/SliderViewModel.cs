@@ -39,7 +39,7 @@ namespace BrilaDex.ViewModels
             var authenticator = new OAuth2Authenticator
            (
                fbConst.AndroidClientId,
-               fbConst.AndroidCliendSecret,
+               fbConst.AndroidClientSecret,
                fbConst.Scope,
                new Uri(fbConst.AuthorizeUrl),
                new Uri(fbConst.AndroidRedirectUrl),
@@ -66,8 +66,6 @@ namespace BrilaDex.ViewModels
                     string userJson = await response.GetResponseTextAsync();
                     user = JsonConvert.DeserializeObject<User>(userJson);
                 }
-                string email = user?.Email;
-                string userName = user?.Name;
                 var accountString = request.Account.Serialize();
 
                 if (accountString.Contains("access_token="))
